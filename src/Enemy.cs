@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class Enemy : MonoBehaviour
+{
+    /// <summary>
+    /// Public, so each enemy can override these defaults of 1 in the inspector.
+    /// </summary>
+    public int health = 1;
+	public int damage = 1;
+
+	void Start(){}
+	
+}
