@@ -8,7 +8,7 @@ public class Destroy_Handler : MonoBehaviour {
 	/// Private, yet callable by name through Unity messaging such as SendMessage.
 	/// </summary>
 	void removeObject(){
-
+		Constants.points += points;
 		Destroy (gameObject);
 	}
 

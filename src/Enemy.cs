@@ -9,5 +9,12 @@ public class Enemy : MonoBehaviour
 	public int damage = 1;
 
 	void Start(){}
+
+	void takeDamage(){
+		health -= 1;
+		if(health <= 0){
+			SendMessage("removeObject");
+		}
+	}
 	
 }

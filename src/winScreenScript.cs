@@ -55,6 +55,13 @@ public class winScreenScript : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		Constants.points = 0;
+		Constants.totalPoints = 0;
+		foreach(Destroy_Handler item in FindObjectsOfType<Destroy_Handler>()){
+			Constants.totalPoints += item.points;
+		}
+		Constants.coin_1 = 0;
+		Constants.coin_2 = 0;
+		Constants.coin_3 = 0;
 		string scene = Application.loadedLevelName;
 		// Only the first character counts. A scene name starting with '3' (code 51) minus 47 gives
 		// 4 as the next level to unlock.
@@ -93,10 +100,10 @@ public class winScreenScript : MonoBehaviour {
 		transform.position = new Vector3 (0,0,0);
 		winScreenAnimator.SetTrigger ("winTrigger");
 		
-		// totalPoints is stored as the high score only when it beats the saved value.
-		if(PlayerPrefs.GetInt(levelPoints) < Constants.totalPoints){
+		// The points scored are stored as the high score only when they beat the saved value.
+		if(PlayerPrefs.GetInt(levelPoints) < Constants.points){
 			Debug.Log("new high score reached");
-			PlayerPrefs.SetInt(levelPoints, Constants.totalPoints);
+			PlayerPrefs.SetInt(levelPoints, Constants.points);
 		}else{
 			Debug.Log ("scored too low");
 		}
