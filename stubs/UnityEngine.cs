@@ -158,13 +158,16 @@ namespace UnityEngine {
 		// host only: when parameter is set (or now, for an empty one), message reaches this object
 		// delay seconds later, as a clip's animation event would.
 		public void On(string parameter, string message, float delay) {
-			events.Add((parameter, message, delay));
-			if (parameter == "") Play("");
+			if (parameter == "") Send(message, delay);
+			else events.Add((parameter, message, delay));
 		}
 
 		void Play(string parameter) {
-			foreach (var e in events.Where(e => e.parameter == parameter))
-				Engine.Schedule(gameObject, e.delay, () => { if (gameObject.activeInHierarchy) gameObject.SendMessage(e.message); });
+			foreach (var e in events.Where(e => e.parameter == parameter)) Send(e.message, e.delay);
+		}
+
+		void Send(string message, float delay) {
+			Engine.Schedule(gameObject, delay, () => { if (gameObject.activeInHierarchy) gameObject.SendMessage(message); });
 		}
 	}
 
