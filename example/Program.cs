@@ -59,7 +59,9 @@ public static class Program {
 		if (!found) Console.WriteLine("No field named '" + field + "' on " + target.name);
 	}
 
+	// the object as a frame would show it: with the scene's scripts started
 	static string Look(GameObject o) {
+		Engine.StartScripts();
 		string text = o.name + (o.activeInHierarchy ? " active" : " inactive") + " at " + o.transform.position + " scale " + o.transform.localScale;
 		if (o.GetComponent<TextMesh>()) text += " text \"" + o.GetComponent<TextMesh>().text.Replace("\n", "\\n") + "\"";
 		SpriteRenderer sprite = o.GetComponent<SpriteRenderer>();

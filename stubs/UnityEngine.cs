@@ -362,10 +362,15 @@ namespace UnityEngine {
 			Frame(() => { foreach (string m in messages) target.SendMessage(m, SendMessageOptions.DontRequireReceiver); });
 		}
 
-		static void Frame(Action input) {
-			inFrame = true;
+		// Start for the scripts that haven't had it, as at the beginning of each frame
+		public static void StartScripts() {
 			foreach (MonoBehaviour b in Object.FindObjectsOfType<MonoBehaviour>())
 				if (b && b.enabled && !b.started && b.gameObject.activeInHierarchy) { b.started = true; Call(b, "Start", null); }
+		}
+
+		static void Frame(Action input) {
+			inFrame = true;
+			StartScripts();
 			if (Time.timeScale > 0) {
 				Each("FixedUpdate");
 				Physics2D.Step(Time.deltaTime);
