@@ -216,8 +216,10 @@ namespace UnityEngine {
 		}
 
 		static Rigidbody2D Body(Component c) {
-			for (Transform t = c.transform; t != null; t = t.parent)
-				if (t.GetComponent<Rigidbody2D>()) return t.GetComponent<Rigidbody2D>();
+			for (Transform t = c.transform; t != null; t = t.parent) {
+				Rigidbody2D body = t.GetComponent<Rigidbody2D>();
+				if (body) return body;
+			}
 			return null;
 		}
 
@@ -225,6 +227,7 @@ namespace UnityEngine {
 
 		internal static void Step(float dt) {
 			BoxCollider2D[] boxes = Boxes();
+			Rigidbody2D[] bodies = boxes.Select(Body).ToArray();
 			var touching = new Dictionary<(int, int), (Collider2D, Collider2D)>();
 			foreach (Rigidbody2D body in Object.FindObjectsOfType<Rigidbody2D>()) {
 				body.velocity.y -= 9.81f * body.gravityScale * dt;
@@ -232,7 +235,7 @@ namespace UnityEngine {
 				body.transform.position = new Vector3(was.x + body.velocity.x * dt, was.y + body.velocity.y * dt, was.z);
 				BoxCollider2D box = body.GetComponent<BoxCollider2D>();
 				if (box == null || !box.enabled || box.isTrigger || body.velocity.y > 0) continue;
-				foreach (BoxCollider2D solid in boxes.Where(s => !s.isTrigger && Body(s) != body)) {
+				foreach (BoxCollider2D solid in boxes.Where((s, i) => !s.isTrigger && bodies[i] != body)) {
 					Vector3 now = body.transform.position;
 					float top = solid.transform.position.y + solid.size.y / 2;
 					float half = box.size.y / 2;
@@ -249,7 +252,7 @@ namespace UnityEngine {
 			for (int i = 0; i < boxes.Length; i++)
 				for (int j = i + 1; j < boxes.Length; j++) {
 					BoxCollider2D a = boxes[i], b = boxes[j];
-					if ((a.isTrigger || b.isTrigger) && (Body(a) != null || Body(b) != null) && Body(a) != Body(b)
+					if ((a.isTrigger || b.isTrigger) && (bodies[i] != null || bodies[j] != null) && bodies[i] != bodies[j]
 						&& Apart(a.transform.position, b.transform.position, a.size, b.size) < 0)
 						overlapping[Key(a, b)] = (a, b);
 				}
