@@ -27,9 +27,8 @@ public class BE_HeroScript : MonoBehaviour {
 		
 		string tagName = other.gameObject.tag;
 
-		heroTransform = other.gameObject.transform;
-
 		if (tagName == "Hero") {
+			heroTransform = other.gameObject.transform;
 			heroScript = other.gameObject.GetComponent<Hero_Controller>();
 			heroScript.arrowArea = this.gameObject;
 			heroScript.superArrow = true;

@@ -93,7 +93,7 @@ public class questionScript : MonoBehaviour {
 	}
 	
 	void addLetter(){
-		// Pending Invoke calls check textStarted, so clearing it on exit stops the typing chain.
+		// Exit cancels the pending Invoke calls, so a chain never outlives the hero's visit.
 		if (textStarted) { 
 			int wordLength = currentWord.Length;
 			if (letterIndex < wordLength) {
@@ -155,6 +155,7 @@ public class questionScript : MonoBehaviour {
 		string otherTag = other.gameObject.tag;
 		switch (otherTag) {
 		case "Hero":
+			CancelInvoke();
 			bubbleTextMesh.text = string.Empty;
 			textStarted = false;
 			letterIndex = 0;

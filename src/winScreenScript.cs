@@ -161,8 +161,8 @@ public class winScreenScript : MonoBehaviour {
 	
 	void addPoints(){
 		if(pointStart < Constants.points){
-			// Counts up in steps of 5, so the shown figure can pass the score by up to 4.
-			pointStart+=5;
+			// Counts up in steps of 5 and stops at the score.
+			pointStart = Mathf.Min(pointStart + 5, Constants.points);
 			pointsText.text = pointStart.ToString();
 			
 			//Sound for points incrementing

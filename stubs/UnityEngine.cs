@@ -98,6 +98,8 @@ namespace UnityEngine {
 			Engine.Schedule(this, time, () => Engine.Call(this, methodName, null));
 		}
 
+		public void CancelInvoke() { Engine.timers.RemoveAll(t => t.owner == this); }
+
 		public static void print(object message) { Debug.Log(message); }
 	}
 
@@ -138,6 +140,7 @@ namespace UnityEngine {
 
 	public static class Mathf {
 		public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
+		public static int Min(int a, int b) { return Math.Min(a, b); }
 	}
 
 	public class Animator : Behaviour {
@@ -347,7 +350,7 @@ namespace UnityEngine {
 		internal static int levelToLoad = -1;
 		internal static bool inFrame;
 		static double time;
-		static readonly List<(double due, Object owner, Action act)> timers = new List<(double, Object, Action)>();
+		internal static readonly List<(double due, Object owner, Action act)> timers = new List<(double, Object, Action)>();
 
 		public static void AddScene(string name, Action build) { sceneNames.Add(name); builders.Add(build); }
 

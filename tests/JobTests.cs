@@ -192,7 +192,6 @@ public class JobTests {
 
 	// takes the named pickups, then the hero walks into the win and the win screen plays out
 	static void Win(params string[] taken) {
-		Begin(0);
 		foreach (string name in taken) {
 			Hero.position = Find(name).transform.position;
 			Play("wait 0.1");
@@ -205,6 +204,7 @@ public class JobTests {
 	[InlineData(1, 0, "pickup_1")]
 	[InlineData(2, 2, "pickup_1", "pickup_2", "coin_1", "coin_2", "coin_3")]
 	public void WinScreen_MedalGallonsAndCoinsFollowWhatWasTaken(int medal, int gallons, params string[] taken) {
+		Begin(0);
 		Win(taken);
 		Assert.Equal(25 * taken.Length, PlayerPrefs.GetInt("1_LEVEL_points"));
 		Assert.Equal(medal, PlayerPrefs.GetInt("1_LEVEL_MEDAL"));
@@ -215,10 +215,19 @@ public class JobTests {
 	}
 
 	[Fact]
+	public void WinScreen_GallonsComeFromTheScoreNotThePastCount() {
+		Begin(0);
+		Play("set pickup_1 points 98");
+		Win("pickup_1");
+		Assert.Equal(new[] { 98, 1 }, new[] { "1_LEVEL_points", "gallons" }.Select(PlayerPrefs.GetInt));
+	}
+
+	[Fact]
 	public void WinScreen_KeepsABetterHighScoreMedalAndUnlock() {
 		PlayerPrefs.SetInt("1_LEVEL_points", 500);
 		PlayerPrefs.SetInt("1_LEVEL_MEDAL", 3);
 		PlayerPrefs.SetInt("UNLOCK_NUM", 5);
+		Begin(0);
 		Win("pickup_1");
 		Assert.Equal(new[] { 500, 3, 5 }, new[] { "1_LEVEL_points", "1_LEVEL_MEDAL", "UNLOCK_NUM" }.Select(PlayerPrefs.GetInt));
 	}
