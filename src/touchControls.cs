@@ -21,7 +21,7 @@ public class touchControls : MonoBehaviour {
 				Touch touchCheck = Input.GetTouch(i);
 				if (touchCheck.phase == TouchPhase.Began){
 					//check if touch position registers with buttons
-					Vector3 worldPos = guiCam.ScreenToWorldPoint((Vector3)touchCheck.position);
+					Vector3 worldPos = guiCam.ScreenToWorldPoint(touchCheck.position);
 					// A zero-direction ray checks only the touch point, and the button is then
 					// picked by its collider name, so renaming a button object stops its input.
 					RaycastHit2D hit = Physics2D.Raycast(worldPos, Vector2.zero);
@@ -64,7 +64,7 @@ public class touchControls : MonoBehaviour {
 
 				if (touchCheck.phase == TouchPhase.Ended){
 							//check if touch position registers with buttons
-							Vector3 worldPos = guiCam.ScreenToWorldPoint((Vector3)touchCheck.position);
+							Vector3 worldPos = guiCam.ScreenToWorldPoint(touchCheck.position);
 							RaycastHit2D hit = Physics2D.Raycast(worldPos, Vector2.zero);
 							if (hit.collider != null){
 							switch (hit.collider.name){
