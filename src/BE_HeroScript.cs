@@ -51,13 +51,13 @@ public class BE_HeroScript : MonoBehaviour {
 	void flyArrow() {
 		cameraController.target = arrow.transform;
 		// Flight lasts 0.1 s per unit, so 12 units take 1.2 s.
-		float time1 = Vector3.Distance(arrow.transform.position, button.transform.position) * 0.1f;
+		float flightTime = Vector3.Distance(arrow.transform.position, button.transform.position) * 0.1f;
 
 		arrow.SetActive (true);
 
 		audio.Play ();
 		// Real time, so the flight ignores Time.timeScale; it stops 0.4 units left of the button.
-		LeanTween.move (arrow, new Vector3(button.transform.position.x-0.4f, button.transform.position.y, 0f), time1).setUseEstimatedTime(true)
+		LeanTween.move (arrow, new Vector3(button.transform.position.x-0.4f, button.transform.position.y, 0f), flightTime).setUseEstimatedTime(true)
 										.setOnComplete(lowerWall);
 
 		Debug.Log ("fire arrow now!");

@@ -1,11 +1,11 @@
 using UnityEngine;
 
 public class levelMusicScript : MonoBehaviour {
-	AudioSource Levelaudio;
+	AudioSource levelAudio;
 	float audioVolume = 1;
 	// Use this for initialization
 	void Start () {
-		Levelaudio = gameObject.audio;
+		levelAudio = gameObject.audio;
 	
 	}
 	
@@ -21,7 +21,7 @@ public class levelMusicScript : MonoBehaviour {
 		if(audioVolume > 0){
 			// At 2 per second, full volume fades out in about half a second.
 			audioVolume-=2*Time.deltaTime;
-			Levelaudio.volume = audioVolume;
+			levelAudio.volume = audioVolume;
 		}
 	}
 }

@@ -11,9 +11,9 @@ public class unlockController : MonoBehaviour {
 		if (unlockAll == true){
 			print ("unlock all levels now");
 			for (int i = 1;i <30;i++){
-				string levelNum = i.ToString() + "_LEVEL";
-				print ("unlocking level " + levelNum);
-				PlayerPrefs.SetInt(levelNum,1);
+				string levelName = i.ToString() + "_LEVEL";
+				print ("unlocking level " + levelName);
+				PlayerPrefs.SetInt(levelName,1);
 			}
 			PlayerPrefs.SetInt("UNLOCK_NUM",31);
 			PlayerPrefs.Save ();
@@ -22,8 +22,8 @@ public class unlockController : MonoBehaviour {
 			print ("locking all levels now");
 			// Starts at 2, so level 1 keeps its saved state.
 			for (int i = 2;i <30;i++){
-				string levelNum = i.ToString() + "_LEVEL";
-				PlayerPrefs.SetInt(levelNum,0);
+				string levelName = i.ToString() + "_LEVEL";
+				PlayerPrefs.SetInt(levelName,0);
 			}
 			PlayerPrefs.SetInt("UNLOCK_NUM",2);
 			PlayerPrefs.Save ();
